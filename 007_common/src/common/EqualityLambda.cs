@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+
+
+namespace common
+{
+    /*
+     * Lambda Compare 
+     * usage : IEnumerable<PaymentTerms> list - collection data
+     * list.Distinct(new EqualityLambda<PaymentTerms>((x, y) => x.ID == y.ID, null));
+     */
+    public class EqualityLambda<T> : IEqualityComparer<T>
+    {
+        Func<T, T, bool> comparer;
+        Func<object, object, bool> comparerDynamic;
+
+        /// <summary>
+        /// Either delegate may be null; the typed one wins when both are given.
+        /// </summary>
+        public EqualityLambda(Func<T, T, bool> compare, Func<object, object, bool> compareDynamic)
+        {
+            comparer = compare;
+            comparerDynamic = compareDynamic;
+        }
+
+        public bool Equals(T x, T y)
+        {
+            if (comparer != null)
+                return comparer(x, y);
+            else if (comparerDynamic != null)
+                return comparerDynamic(x, y);
+            // With no delegate, no two items are ever equal, not even an item with itself.
+            return false;
+        }
+
+        /// <summary>
+        /// Hashes come from the item itself, so the delegate should treat as equal only items with
+        /// equal hash codes, or Distinct will not group them.
+        /// </summary>
+        public int GetHashCode(T obj)
+        {
+            return obj.GetHashCode();
+        }
+    }
+}
