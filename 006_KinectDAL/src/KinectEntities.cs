@@ -37,9 +37,6 @@ namespace KinectDAL
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
-            // Removing this convention stops Entity Framework from creating its model metadata
-            // table, so model change checks cannot rely on it.
-            modelBuilder.Conventions.Remove<System.Data.Entity.Infrastructure.IncludeMetadataConvention>();
             bool mysql = true;
             if (!mysql)
                 return;

@@ -36,10 +36,8 @@ namespace KinectDAL
             string[] split = value.ToLower().Split(new string[] { separator }, StringSplitOptions.RemoveEmptyEntries);
             switch (split.Length)
 		    {
-                // With a single term the whole original value is matched rather than split[0], so
-                // any separator at its edges stays in the pattern; "%abc" is searched as "%abc",
-                // not "abc".
-                case 1: return item => item.NameSetting != null && item.NameSetting.ToLower().Contains(value.ToLower());
+                // A single term is matched alone, so "%abc" is searched as "abc".
+                case 1: { var v1 = split[0]; return item => item.NameSetting != null && item.NameSetting.ToLower().Contains(v1); };
                 // The Replace calls leave each piece unchanged, because Split has already removed
                 // every separator.
                 case 2: { var v1 = split[0].Replace(separator, ""); var v2 = split[1].Replace(separator, ""); return item => item.NameSetting != null && item.NameSetting.ToLower().Contains(v1) && item.NameSetting.ToLower().Contains(v2); };
@@ -63,9 +61,8 @@ namespace KinectDAL
             string[] split = value.ToLower().Split(new string[] { separator }, StringSplitOptions.RemoveEmptyEntries);
             switch (split.Length)
 		    {
-                // With a single term the whole value is matched, so a separator at its edges stays
-                // in the pattern.
-                case 1: return item => item.ValueSetting != null && item.ValueSetting.ToLower().Contains(value.ToLower());
+                // A single term is matched alone, without the separators at its edges.
+                case 1: { var v1 = split[0]; return item => item.ValueSetting != null && item.ValueSetting.ToLower().Contains(v1); };
                 case 2: { var v1 = split[0].Replace(separator, ""); var v2 = split[1].Replace(separator, ""); return item => item.ValueSetting != null && item.ValueSetting.ToLower().Contains(v1) && item.ValueSetting.ToLower().Contains(v2); };
                 // Terms after the third are ignored, as in the name search.
                 default: { var v1 = split[0].Replace(separator, ""); var v2 = split[1].Replace(separator, ""); var v3 = split[2].Replace(separator, ""); return item => item.ValueSetting != null && item.ValueSetting.ToLower().Contains(v1) && item.ValueSetting.ToLower().Contains(v2) && item.ValueSetting.ToLower().Contains(v3); };
@@ -183,7 +180,7 @@ namespace KinectDAL
 		}
 		public IQueryable<Setting> LoadFromPKQ(int IDSetting)
 		{
-			return null;
+			return ObjectSetWithInclude().Where<Setting>(fexp_IDSetting(IDSetting));
 		}
 		public Setting LoadFromPK(int IDSetting)
 		{

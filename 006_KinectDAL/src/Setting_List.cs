@@ -66,9 +66,9 @@ namespace KinectDAL
             Conection.ChangeTracker.DetectChanges();
             // Unchanged and Detached entries are filtered out, so only pending inserts, deletes
             // and updates get printed.
-            var test = Conection.ChangeTracker.Entries().Where(p => p.State == System.Data.EntityState.Added
-                || p.State == System.Data.EntityState.Deleted
-                || p.State == System.Data.EntityState.Modified);
+            var test = Conection.ChangeTracker.Entries().Where(p => p.State == System.Data.Entity.EntityState.Added
+                || p.State == System.Data.Entity.EntityState.Deleted
+                || p.State == System.Data.Entity.EntityState.Modified);
 
             foreach (var item in test)
             {
@@ -89,7 +89,7 @@ namespace KinectDAL
             BeforeSave += new EventHandler<EventArgs>(Setting_List_BeforeSave);
         }
 
-	private Setting_List(System.Data.Objects.ObjectContext con)
+	private Setting_List(System.Data.Entity.Core.Objects.ObjectContext con)
 		:base((object)con)
 		{
     		InitFind();	    	

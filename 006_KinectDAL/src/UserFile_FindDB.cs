@@ -102,8 +102,8 @@ namespace KinectDAL
 
         public static Func<string, string, Expression<Func<UserFile, bool>>> fexp_NameFileContainsMultiple = (value, separator) =>
         {
-            // Lower-cased before splitting, so every word and the one-word pattern are lower case
-            // and match the lower-cased column on both sides.
+            // Lower-cased before splitting, so every word is lower case and matches the
+            // lower-cased column on both sides.
             var valueLower = value.ToLower(); 
             // Empty pieces are dropped, so "%%a%" yields one word. An input made only of
             // separators yields zero words and falls to the default branch, where indexing
@@ -112,13 +112,14 @@ namespace KinectDAL
 
             switch (words.Length)
             {
-                // With one word the whole lower-cased input is matched. Because empty pieces were
-                // removed, a value like "abc%" still has one word, yet the pattern keeps the
-                // trailing separator.
+                // With one word that word alone is matched, so "abc%" is searched as "abc".
                 case 1:
-                    // Lower-casing both sides gives a case-insensitive match whatever the database
-                    // collation is.
-                    return item => item.NameFile != null && item.NameFile.ToLower().Contains(valueLower);                                    
+                    {
+                        // Lower-casing both sides gives a case-insensitive match whatever the
+                        // database collation is.
+                        var v1 = words[0];
+                        return item => item.NameFile != null && item.NameFile.ToLower().Contains(v1);
+                    }                                    
                 case 2:
                     {
                         // Split has already removed the separator, so these Replace calls leave
@@ -201,7 +202,10 @@ namespace KinectDAL
             switch (words.Length)
             {
                 case 1:
-                    return item => item.PathFile != null && item.PathFile.ToLower().Contains(valueLower);                                    
+                    {
+                        var v1 = words[0];
+                        return item => item.PathFile != null && item.PathFile.ToLower().Contains(v1);
+                    }                                    
                 case 2:
                     {
                         var v1 = words[0].Replace(separator, ""); var v2 = words[1].Replace(separator, ""); 
@@ -473,7 +477,7 @@ namespace KinectDAL
 
         public IQueryable<UserFile> LoadFromPKQ(long IDFile)
         {
-            return null;
+            return ObjectSetWithInclude().Where(fexp_IDFile(IDFile));
         }
         /// <summary>
         /// Succeeds only when exactly one row is loaded; zero or several rows raise

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Data;
 using System.Data.SqlClient;
-using System.Data.Objects;
+using System.Data.Entity.Core.Objects;
 using System.Diagnostics;
 using FastDatabaseQuery;
 using KinectDAL;
