@@ -21,6 +21,11 @@ namespace Tests
 {
     public class PartsTests
     {
+        public PartsTests()
+        {
+            TestConfig.Ensure();
+        }
+
         [Fact]
         public void ExceptionPropertyNamesTheProperty()
         {
@@ -186,21 +191,10 @@ namespace Tests
         }
 
         [Fact]
-        public void UserNameIsTheWebUserElseDomainUser()
+        public void UserNameIsTheDomainUserOutsideAWebRequest()
         {
             Assert.Equal(Environment.UserDomainName + "\\" + Environment.UserName, Cache.UserFind.FullUserName);
             Assert.Equal(Environment.UserName, Cache.UserFind.UserName);
-            HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
-            try
-            {
-                HttpContext.Current.User = new GenericPrincipal(new GenericIdentity("DOM\\bob"), null);
-                Assert.Equal("DOM\\bob", Cache.UserFind.FullUserName);
-                Assert.Equal("bob", Cache.UserFind.UserName);
-            }
-            finally
-            {
-                HttpContext.Current = null;
-            }
         }
 
         /// <summary>
@@ -211,25 +205,26 @@ namespace Tests
             public string Run()
             {
                 HttpContext.Current = new HttpContext(new SimpleWorkerRequest("/", "", new StringWriter()));
+                HttpContext.Current.User = new GenericPrincipal(new GenericIdentity("DOM\\bob"), null);
                 var cache = new Cache.CacheSystem<Uri>();
                 var removed = new List<string>();
                 cache.removedFromCache += (s, e) => removed.Add(e.Key);
                 cache.AddCache("site", new Uri("http://localhost/"), 20);
                 var stored = (Uri)HttpRuntime.Cache.Get("site");
                 cache.RemoveCache("site");
-                return stored + "|" + cache.GetValue("site") + "|" + string.Join(",", removed);
+                return Cache.UserFind.FullUserName + "|" + Cache.UserFind.UserName + "|" + stored + "|" + cache.GetValue("site") + "|" + string.Join(",", removed);
             }
         }
 
         [Fact]
-        public void CacheUsesTheAspNetCacheInsideAWebRequest()
+        public void CacheAndUserNameUseTheWebRequestInsideOne()
         {
             var site = Path.Combine(Path.GetTempPath(), "kinect-cache-site");
             Directory.CreateDirectory(Path.Combine(site, "bin"));
             foreach (var file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
                 File.Copy(file, Path.Combine(site, "bin", Path.GetFileName(file)), true);
             var probe = (WebRequestProbe)ApplicationHost.CreateApplicationHost(typeof(WebRequestProbe), "/", site);
-            Assert.Equal("http://localhost/||site", probe.Run());
+            Assert.Equal("DOM\\bob|bob|http://localhost/||site", probe.Run());
         }
 
         class Person

@@ -72,9 +72,9 @@ namespace KinectDAL
 
             foreach (var item in test)
             {
-                // CurrentValues.ToObject builds a new object from the current values, so the
-                // visitor never touches the tracked entity.
-                var obj = item.CurrentValues.ToObject();
+                // ToObject builds a new object from the values (the original ones of a deleted
+                // entry, which has no current ones), so the visitor never touches the tracked entity.
+                var obj = (item.State == System.Data.Entity.EntityState.Deleted ? item.OriginalValues : item.CurrentValues).ToObject();
                 var test2 = obj as Setting;
                 // Entries of other entity types fail the cast and are skipped.
                 if (test2 != null) Console.WriteLine(test2.Accept(visitor));

@@ -99,7 +99,7 @@ namespace KinectDAL
             var added = from p in Conection.ChangeTracker.Entries() where p.State == EntityState.Added || p.State == EntityState.Deleted || p.State == EntityState.Modified select p;
             foreach (var dbEntityEntry in added)
             {
-                var obj = dbEntityEntry.CurrentValues.ToObject();
+                var obj = (dbEntityEntry.State == EntityState.Deleted ? dbEntityEntry.OriginalValues : dbEntityEntry.CurrentValues).ToObject();
                 UserFile d = obj as UserFile;
                 if (d != null)
                 {
