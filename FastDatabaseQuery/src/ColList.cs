@@ -31,10 +31,12 @@ namespace FastDatabaseQuery
             Conection = con.Conection;
         }
 
+        /// <summary>
+        /// Binds the list to an existing ObjectContext.
+        /// </summary>
         protected ColList(object con)
         {
-            var objectContext = con as ObjectContext;
-            Conection = objectContext != null ? new DbContext(objectContext, false) : (con as IObjectConnection)?.Conection ?? (DbContext)con;
+            Conection = new DbContext((ObjectContext)con, false);
         }
 
         public abstract void FastDeleteAll();

@@ -43,7 +43,6 @@ namespace Microsoft.Practices.Prism.Commands
 
         protected DelegateCommandBase(Action<object> executeMethod, Func<object, bool> canExecuteMethod)
         {
-            if (executeMethod == null || canExecuteMethod == null) throw new ArgumentNullException(nameof(executeMethod));
             this.executeMethod = executeMethod;
             this.canExecuteMethod = canExecuteMethod;
         }
