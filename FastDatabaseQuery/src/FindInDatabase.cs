@@ -41,12 +41,11 @@ namespace FastDatabaseQuery
         /// </summary>
         public static Expression<Func<TElement, bool>> BuildContainsExpression<TElement, TValue>(Expression<Func<TElement, TValue>> valueSelector, IEnumerable<TValue> values)
         {
-            var parameter = valueSelector.Parameters[0];
             Expression body = values
-                .Select(value => (Expression)Expression.Equal(valueSelector.Body, Expression.Constant(value, typeof(TValue))))
+                .Select(value => HelperExpressions.PredicateBinary(valueSelector, value, "equal").Body)
                 .DefaultIfEmpty(Expression.Constant(false))
                 .Aggregate(Expression.OrElse);
-            return Expression.Lambda<Func<TElement, bool>>(body, parameter);
+            return Expression.Lambda<Func<TElement, bool>>(body, valueSelector.Parameters);
         }
 
         /// <summary>
