@@ -170,10 +170,10 @@ namespace Tests
         [Fact]
         public void EqualityLambdaDrivesDistinct()
         {
-            var words = new[] { "a", "a", "b" };
-            Assert.Equal(new[] { "a", "b" }, words.Distinct(new Cache.EqualityLambda<string>((x, y) => x == y, null)));
-            Assert.Equal(new[] { "a", "b" }, words.Distinct(new Cache.EqualityLambda<string>(null, (x, y) => x.Equals(y))));
-            Assert.Equal(words, words.Distinct(new Cache.EqualityLambda<string>(null, null)));
+            var cams = new[] { Setting.GetNew(0, "door", "hall", false), Setting.GetNew(0, "door", "yard", false), Setting.GetNew(0, "gate", "yard", false) };
+            Assert.Equal(new[] { "door", "gate" }, cams.Distinct(new Cache.EqualityLambda<Setting>((x, y) => x.NameSetting == y.NameSetting, null)).Select(c => c.NameSetting));
+            Assert.Equal(new[] { "hall", "yard" }, cams.Distinct(new Cache.EqualityLambda<Setting>(null, (x, y) => ((Setting)x).ValueSetting == ((Setting)y).ValueSetting)).Select(c => c.ValueSetting));
+            Assert.Equal(cams, cams.Distinct(new Cache.EqualityLambda<Setting>(null, null)));
         }
 
         [Fact]

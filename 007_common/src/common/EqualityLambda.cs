@@ -34,12 +34,11 @@ namespace common
         }
 
         /// <summary>
-        /// Hashes come from the item itself, so the delegate should treat as equal only items with
-        /// equal hash codes, or Distinct will not group them.
+        /// One hash for every item, so Distinct and other hashed uses leave equality to the delegate.
         /// </summary>
         public int GetHashCode(T obj)
         {
-            return obj.GetHashCode();
+            return 0;
         }
     }
 }
