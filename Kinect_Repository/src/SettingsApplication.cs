@@ -40,7 +40,6 @@ namespace Kinect_Repository
 
         public void Save()
         {
-            if (settings == null) Load();
             Store(nameof(UserName), UserName);
             Store(nameof(ApplicationGuid), ApplicationGuid);
             Store(nameof(TimeLimitSeconds), TimeLimitSeconds.ToString());
