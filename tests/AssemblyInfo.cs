@@ -17,7 +17,10 @@ namespace Tests
     /// </summary>
     public static class TestConfig
     {
-        const string UrlSetting = "KinectAntiTheft_BL_net_cloudapp_logcollectorazure_LogUser";
+        internal const string UrlSetting = "KinectAntiTheft_BL_net_cloudapp_logcollectorazure_LogUser";
+
+        /// <summary>The client's settings, where the service URL is read.</summary>
+        internal static readonly ApplicationSettingsBase ClientSettings;
 
         static TestConfig()
         {
@@ -29,8 +32,8 @@ namespace Tests
             // In the test's AppDomain the settings provider reads the test host's config, not
             // App.config: hand the client's settings the URL that App.config gives.
             var section = (ClientSettingsSection)ConfigurationManager.GetSection("applicationSettings/KinectAntiTheft_BL.Properties.Settings");
-            var settings = (ApplicationSettingsBase)typeof(LogUser).Assembly.GetType("KinectAntiTheft_BL.Properties.Settings").GetProperty("Default").GetValue(null);
-            settings[UrlSetting] = section.Settings.Get(UrlSetting).Value.ValueXml.InnerText;
+            ClientSettings = (ApplicationSettingsBase)typeof(LogUser).Assembly.GetType("KinectAntiTheft_BL.Properties.Settings").GetProperty("Default").GetValue(null);
+            ClientSettings[UrlSetting] = section.Settings.Get(UrlSetting).Value.ValueXml.InnerText;
         }
 
         public static void Ensure()

@@ -95,7 +95,8 @@ namespace Tests
             Assert.Equal("kinect port", search("port%kinect"));
             // A fourth term is ignored.
             Assert.Equal("kinect port", search("port%kin%ect%nothing"));
-            Assert.Throws<IndexOutOfRangeException>(() => search("%%"));
+            Assert.Equal("kinect host,kinect port,timeout", search("%%"));
+            Assert.Equal("kinect host,kinect port,timeout", Names(Settings(f => f.LoadFromQueryable(f.ObjectSetWithInclude().Where(Setting_FindDB.fexp_ValueSettingContainsMultipleDef(""))))));
         }
 
         [Fact]
@@ -116,6 +117,8 @@ namespace Tests
             Assert.Empty(Settings(f => f.LoadAll1()));
 
             SaveSettings();
+            Settings(f => f.LoadFrom_NameSetting("timeout")).ExecuteCommandForAll_FormatPK("delete from " + Table(Tables_KinectEntities.Setting) + " where IDSetting = {0}");
+            Assert.Equal("kinect host,kinect port", Names(Settings(f => f.LoadAll1())));
             l.FastDeleteAll();
             Assert.Empty(Settings(f => f.LoadAll1()));
 
@@ -152,7 +155,10 @@ namespace Tests
             Assert.Equal("a.txt", where(UserFile_FindDB.fexp_CreatedDateLess(may4)));
             Assert.Equal("b.txt", Names(Files(f => f.LoadFromCreatedDateExactly(may4.Date))));
             Assert.Equal("c.txt", Names(Files(f => f.LoadFromCreatedDateExactly(may5.AddHours(23)))));
-            Assert.Equal("a.txt,b.txt", where(UserFile_FindDB.fexp_PathFileContainsMultipleDef("/D/")));
+            Assert.Equal("a.txt,b.txt", where(UserFile_FindDB.fexp_PathFileContainsMultipleDef("/D/%")));
+            Assert.Equal("a.txt,b.txt,c.txt", where(UserFile_FindDB.fexp_PathFileContainsMultipleDef("%")));
+            Assert.Equal("b.txt", where(UserFile_FindDB.fexp_NameFileContainsMultipleDef("%B.")));
+            Assert.Equal("a.txt,b.txt,c.txt", where(UserFile_FindDB.fexp_NameFileContainsMultipleDef("")));
 
             Assert.Equal("a.txt", Names(Files(f => f.LoadFrom_SavedInCloud(true))));
             // The column query matches a missing value, the SavedInCloud predicate never does.
@@ -164,6 +170,10 @@ namespace Tests
 
             loaded.Delete_NameFile("a.txt");
             Assert.Equal("b.txt,c.txt", Names(Files(f => f.LoadAll1())));
+            Files(f => f.LoadFrom_SavedInCloud(false)).ExecuteCommandForAll_FormatPK("update " + Table(Tables_KinectEntities.UserFile) + " set NameFile = 'd.txt' where IDFile = {0}");
+            Assert.Equal("c.txt,d.txt", Names(Files(f => f.LoadAll1())));
+            loaded.Delete_SavedInCloud(null);
+            Assert.Equal("d.txt", Names(Files(f => f.LoadAll1())));
         }
 
         [Fact]

@@ -1,4 +1,6 @@
 using System;
+using System.Net;
+using System.Text;
 using System.Threading;
 using System.Web.Services.Protocols;
 using KinectAntiTheft_BL;
@@ -106,6 +108,25 @@ namespace Tests
             string name = NewName();
             new LogUser().RegisterUser(new RegisterModel { UserName = name, Password = "x", ConfirmPassword = "x", Email = "a@b" });
             Assert.Equal("User name already taken", LogIn(name, "secret", "b@c", 5).Error);
+            Assert.Null(Stored().ApplicationGuid);
+
+            // A fault with no detail element shows its message.
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:8082/");
+            listener.Start();
+            listener.BeginGetContext(r =>
+            {
+                var response = listener.EndGetContext(r).Response;
+                response.StatusCode = 500;
+                response.ContentType = "text/xml; charset=utf-8";
+                var fault = Encoding.UTF8.GetBytes("<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><soap:Fault><faultcode>soap:Server</faultcode><faultstring>Service down</faultstring></soap:Fault></soap:Body></soap:Envelope>");
+                response.OutputStream.Write(fault, 0, fault.Length);
+                response.Close();
+            }, null);
+            var url = TestConfig.ClientSettings[TestConfig.UrlSetting];
+            TestConfig.ClientSettings[TestConfig.UrlSetting] = "http://127.0.0.1:8082/LogUser.asmx";
+            try { Assert.Equal("Service down", LogIn(NewName(), "secret", "b@c", 5).Error); }
+            finally { TestConfig.ClientSettings[TestConfig.UrlSetting] = url; listener.Close(); }
             Assert.Null(Stored().ApplicationGuid);
         }
 

@@ -101,8 +101,9 @@ namespace Tests
             settings.AddNew("a", "1");
             settings.AddNew("b", "2");
             settings.AddNew("a", "2");
+            settings.AddNew("a", null);
             new Setting_Comparer("NameSetting", true, "ValueSetting", false).Sort(settings);
-            Assert.Equal(new[] { "a2", "a1", "b2", "b1" }, settings.Select(s => s.NameSetting + s.ValueSetting));
+            Assert.Equal(new[] { "a2", "a1", "a", "b2", "b1" }, settings.Select(s => s.NameSetting + s.ValueSetting));
 
             var day = new DateTime(2020, 1, 1);
             var files = new ObservableCollection<UserFile>
@@ -117,6 +118,9 @@ namespace Tests
             new UserFile_Comparer(f => f.IDFile, false).Sort(files);
             Assert.Equal(new long[] { 4, 3, 2, 1 }, files.Select(f => f.IDFile));
             Assert.Equal(0, new Comparer3PropsInMemory<UserFile>().Compare(files[0], files[1]));
+            files.Add(new UserFile { IDFile = 5 });
+            new UserFile_Comparer("PathFile", true, "NameFile", false).Sort(files);
+            Assert.Equal(new long[] { 3, 2, 1, 4, 5 }, files.Select(f => f.IDFile));
         }
 
         [Fact]
@@ -204,6 +208,7 @@ namespace Tests
         {
             public string Run()
             {
+                new Cache.CacheSystem<Uri>();
                 HttpContext.Current = new HttpContext(new SimpleWorkerRequest("/", "", new StringWriter()));
                 HttpContext.Current.User = new GenericPrincipal(new GenericIdentity("DOM\\bob"), null);
                 var cache = new Cache.CacheSystem<Uri>();

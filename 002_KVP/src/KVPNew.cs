@@ -61,16 +61,15 @@ namespace KVP
             // Pairs with other type arguments fail this cast and are never equal.
             KVPNew<TKEY,TValue> kvp = obj as KVPNew<TKEY,TValue>;
             if (kvp == null) return false;
-            // Only the key is compared, so pairs with different values or notes are equal. Key
-            // must be non-null here.
-            return this.Key.Equals(kvp.Key);
+            // Only the key is compared, so pairs with different values or notes are equal.
+            return Equals(this.Key, kvp.Key);
         }
 
         public override int GetHashCode()
         {
             // Hashes the key alone to match Equals. Changing Key while the pair is in a hashed
             // collection makes it unfindable.
-            return this.Key.GetHashCode();
+            return this.Key == null ? 0 : this.Key.GetHashCode();
         }
         #endregion
     }//end-class

@@ -263,7 +263,8 @@ namespace KinectAntiTheft_BL
                         case Mode.Register:
                             if (!string.IsNullOrWhiteSpace(SP.UserName))
                             {
-
+                                // A stored name without a stored id was never registered.
+                                throw new ArgumentException("User Name");
                             }
                             else
                             {
@@ -296,8 +297,8 @@ namespace KinectAntiTheft_BL
             {
                 if (log.IsErrorEnabled) log.ErrorException("Soap", se);
                 // For service faults, the message shown is the fault detail text rather than the
-                // exception message.
-                Error = se.Detail.InnerText;
+                // exception message; a fault with no detail shows its message.
+                Error = se.Detail != null ? se.Detail.InnerText : se.Message;
             }
             catch (Exception ex)
             {

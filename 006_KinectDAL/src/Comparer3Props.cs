@@ -189,15 +189,15 @@ namespace KinectDAL
                     break;
 
                 case "NameSetting":
-                    // String.CompareTo is culture-sensitive. A null value in the left item throws
-                    // here, unlike the base path, which orders nulls first.
+                    // String.Compare is culture-sensitive and, like the base path, orders nulls
+                    // first.
                     var vNameSetting = (String)v(x); var tvNameSetting = (String)v(y);
-                    iRet = vNameSetting.CompareTo(tvNameSetting);
+                    iRet = String.Compare(vNameSetting, tvNameSetting);
                     break;
 
                 case "ValueSetting":
                     var vValueSetting = (String)v(x); var tvValueSetting = (String)v(y);
-                    iRet = vValueSetting.CompareTo(tvValueSetting);
+                    iRet = String.Compare(vValueSetting, tvValueSetting);
                     break;
 
                 default: return base.CompareOptions(first, x, y);
@@ -262,12 +262,12 @@ namespace KinectDAL
 
                 case "NameFile":
                     var vNameFile = (String)v(x); var tvNameFile = (String)v(y);
-                    iRet = vNameFile.CompareTo(tvNameFile);
+                    iRet = String.Compare(vNameFile, tvNameFile);
                     break;
 
                 case "PathFile":
                     var vPathFile = (String)v(x); var tvPathFile = (String)v(y);
-                    iRet = vPathFile.CompareTo(tvPathFile);
+                    iRet = String.Compare(vPathFile, tvPathFile);
                     break;
 
                 case "CreatedDate":

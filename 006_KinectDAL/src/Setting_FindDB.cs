@@ -32,10 +32,11 @@ namespace KinectDAL
 		{
             // The search text is lower-cased before splitting, and empty pieces are dropped, so
             // "a%%b" yields two terms. An input made only of separators yields zero pieces and
-            // falls to the default case, where split[0] throws IndexOutOfRangeException.
+            // matches every row that has a name.
             string[] split = value.ToLower().Split(new string[] { separator }, StringSplitOptions.RemoveEmptyEntries);
             switch (split.Length)
 		    {
+                case 0: return item => item.NameSetting != null;
                 // A single term is matched alone, so "%abc" is searched as "abc".
                 case 1: { var v1 = split[0]; return item => item.NameSetting != null && item.NameSetting.ToLower().Contains(v1); };
                 // The Replace calls leave each piece unchanged, because Split has already removed
@@ -57,10 +58,11 @@ namespace KinectDAL
 		public static Func<string, string, Expression<Func<Setting, bool>>> fexp_ValueSettingContainsMultiple = (value, separator) => 
 		{
             // Lower-cases and splits the same way as the name search, so an input made only of
-            // separators also throws in the default case.
+            // separators also matches every row that has a value.
             string[] split = value.ToLower().Split(new string[] { separator }, StringSplitOptions.RemoveEmptyEntries);
             switch (split.Length)
 		    {
+                case 0: return item => item.ValueSetting != null;
                 // A single term is matched alone, without the separators at its edges.
                 case 1: { var v1 = split[0]; return item => item.ValueSetting != null && item.ValueSetting.ToLower().Contains(v1); };
                 case 2: { var v1 = split[0].Replace(separator, ""); var v2 = split[1].Replace(separator, ""); return item => item.ValueSetting != null && item.ValueSetting.ToLower().Contains(v1) && item.ValueSetting.ToLower().Contains(v2); };

@@ -164,9 +164,8 @@ namespace KinectDAL
         {
             foreach (Setting item in this)
             {
-                // The format string receives the column name, not the row's key value, so every
-                // pass runs the same text once per item.
-                string temp = string.Format(Command, "IDSetting");
+                // The format string receives the row's key value, so each pass runs for its item.
+                string temp = string.Format(Command, item.IDSetting);
                 Conection.Database.ExecuteSqlCommand(temp);
             }
         }

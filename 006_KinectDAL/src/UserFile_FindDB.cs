@@ -106,12 +106,13 @@ namespace KinectDAL
             // lower-cased column on both sides.
             var valueLower = value.ToLower(); 
             // Empty pieces are dropped, so "%%a%" yields one word. An input made only of
-            // separators yields zero words and falls to the default branch, where indexing
-            // words[0] throws.
+            // separators yields zero words and matches every file that has a name.
             var words = valueLower.Split(new[] { separator }, StringSplitOptions.RemoveEmptyEntries);
 
             switch (words.Length)
             {
+                case 0:
+                    return item => item.NameFile != null;
                 // With one word that word alone is matched, so "abc%" is searched as "abc".
                 case 1:
                     {
@@ -192,15 +193,17 @@ namespace KinectDAL
 
         public static Func<string, string, Expression<Func<UserFile, bool>>> fexp_PathFileContainsMultiple = (value, separator) =>
         {
-            // Lower-cased before splitting, so every word and the one-word pattern are lower case
-            // and match the lower-cased column on both sides.
+            // Lower-cased before splitting, so every word is lower case and matches the
+            // lower-cased column on both sides.
             var valueLower = value.ToLower(); 
             // Empty pieces are dropped. An input made only of separators yields zero words and
-            // reaches the default branch, where indexing words[0] throws.
+            // matches every file that has a path.
             var words = valueLower.Split(new[] { separator }, StringSplitOptions.RemoveEmptyEntries);
 
             switch (words.Length)
             {
+                case 0:
+                    return item => item.PathFile != null;
                 case 1:
                     {
                         var v1 = words[0];

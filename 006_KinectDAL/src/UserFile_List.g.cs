@@ -167,7 +167,7 @@ namespace KinectDAL
 		
 		public void Delete_SavedInCloud(bool? value)
 		{
-			Conection.Database.ExecuteSqlCommand("delete from " + HelperTables.NameTable(Tables_KinectEntities.UserFile, HelperTables.Separator.None) + " where SavedInCloud = {0}" , value);
+			Conection.Database.ExecuteSqlCommand("delete from " + HelperTables.NameTable(Tables_KinectEntities.UserFile, HelperTables.Separator.None) + (value == null ? " where SavedInCloud is null" : " where SavedInCloud = {0}"), value);
 		}
 		
 		/// <summary>
@@ -187,12 +187,12 @@ namespace KinectDAL
 		/// <summary>
 		/// for all items in list execute a query quering all primary key
 		/// </summary>
-		/// <param name="Command">a query with {0} like "delete from persons where {0}"</param>
+		/// <param name="Command">a query with {0} like "delete from persons where pkperson = {0}"</param>
 		public void ExecuteCommandForAll_FormatPK(string Command)
 		{
 			foreach (UserFile i in this)
 			{
-				 string qry = string.Format(Command, UserFile_List.FieldNames.IDFile);
+				 string qry = string.Format(Command, i.IDFile);
 				Conection.Database.ExecuteSqlCommand(qry, new object[0]);
 			}
 		}

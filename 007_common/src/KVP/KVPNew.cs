@@ -67,14 +67,14 @@ namespace KVP
             if (obj == null) return false;
             var kvp = obj as KVPNew<TKEY, TValue>;
             if (kvp == null) return false;
-            // Throws if this pair's Key is null.
-            return this.Key.Equals(kvp.Key);
+            // Two null keys are equal.
+            return Equals(this.Key, kvp.Key);
         }
 
         public override int GetHashCode()
         {
-            // Throws when Key is null, so such a pair cannot go into a hash set or dictionary.
-            return this.Key.GetHashCode();
+            // A null Key hashes to 0.
+            return this.Key == null ? 0 : this.Key.GetHashCode();
         }
 
         public string View()

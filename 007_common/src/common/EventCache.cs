@@ -32,12 +32,11 @@ namespace common
         public event EventHandler<EventCache<T>> removedFromCache;
 
         /// <summary>
-        /// Both stores are static and shared by every instance of the same T, so all instances use
-        /// the last one set.
+        /// Each instance keeps the store it picked, with its own removal callback.
         /// </summary>
-        static MemoryCache mc;
+        MemoryCache mc;
 
-        static System.Web.Caching.Cache httpCache = null;
+        System.Web.Caching.Cache httpCache = null;
         CacheEntryRemovedCallback removedEntry;
         CacheItemRemovedCallback removedItem;
         public CacheSystem()
@@ -45,14 +44,14 @@ namespace common
             if (System.Web.HttpContext.Current == null || System.Web.HttpContext.Current.Cache == null)
             {
 
-                CacheSystem<T>.mc = MemoryCache.Default;
+                this.mc = MemoryCache.Default;
                 removedEntry = new CacheEntryRemovedCallback(EntryRemovedCallback);
 
 
             }
             else
             {
-                CacheSystem<T>.httpCache = HttpContext.Current.Cache;
+                this.httpCache = HttpContext.Current.Cache;
                 removedItem = new CacheItemRemovedCallback(ItemRemovedCallback);
             }
         }
