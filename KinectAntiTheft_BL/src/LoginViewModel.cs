@@ -303,7 +303,7 @@ namespace KinectAntiTheft_BL
             catch (Exception ex)
             {
                 if (log.IsErrorEnabled) log.ErrorException("General", ex);
-                Error = ex.Message; ;
+                Error = ex.Message;
             }
         }
 
@@ -319,7 +319,7 @@ namespace KinectAntiTheft_BL
             // command parameter.
             if (user.ModeUser == Mode.Login)
             {
-                string error = ((System.ComponentModel.IDataErrorInfo)User).Error;
+                string error = User.Error;
                 return string.IsNullOrEmpty(error);
             }
             return true;

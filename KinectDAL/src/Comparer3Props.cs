@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
-using System.Linq.Expressions;
 
 namespace KinectDAL
 {
@@ -168,8 +167,7 @@ namespace KinectDAL
                     var item = Expression.Parameter(itemType, "item");
                     // Builds item => (object)item.Name at run time. An unknown name throws here,
                     // when the comparer is built, not while sorting.
-                    var qName = Expression.Lambda<Func<Setting, object>>(Expression.Convert(Expression.PropertyOrField(item, Name), typeof(object)), item);
-                    return qName;
+                    return Expression.Lambda<Func<Setting, object>>(Expression.Convert(Expression.PropertyOrField(item, Name), typeof(object)), item);
             }
         }
 
@@ -240,8 +238,7 @@ namespace KinectDAL
                 default:
                     var itemType = typeof(UserFile);
                     var item = Expression.Parameter(itemType, "item");
-                    var qName = Expression.Lambda<Func<UserFile, object>>(Expression.Convert(Expression.PropertyOrField(item, Name), typeof(object)), item);
-                    return qName;
+                    return Expression.Lambda<Func<UserFile, object>>(Expression.Convert(Expression.PropertyOrField(item, Name), typeof(object)), item);
             }
         }
 

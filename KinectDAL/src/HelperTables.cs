@@ -24,7 +24,7 @@ db1.FastDeleteAll();
             SqlServer = 1
         }
 
-        public static string NameTable(Tables_KinectEntities original, Separator Sq = Separator.None)
+        public static string NameTable(Tables_KinectEntities original, Separator separator = Separator.None)
         {
             // A missing or empty FormatTable falls back to "{0}", so the table name is just the
             // enum name, e.g. Setting.
@@ -34,7 +34,7 @@ db1.FastDeleteAll();
                 t = "{0}";
             }
 
-            switch (Sq)
+            switch (separator)
             {
                 case Separator.SqlServer:
                     // With SqlServer and a format "app_{0}", the result is [app_Setting].
@@ -43,11 +43,10 @@ db1.FastDeleteAll();
                 case Separator.None:
                     break;
                 default:
-                    throw new ArgumentException("Separator :" + Sq.ToString());
+                    throw new ArgumentException("Separator :" + separator);
             }
 
-            var r = string.Format(t.ToString(), original);
-            return r;
+            return string.Format(t, original);
         }
     }
 }

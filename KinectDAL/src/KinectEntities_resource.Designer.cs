@@ -12,7 +12,7 @@ namespace KinectDAL {
         
         private static readonly  System.Collections.Concurrent.ConcurrentDictionary<string, global::System.Resources.ResourceManager> Resources = new System.Collections.Concurrent.ConcurrentDictionary<string, global::System.Resources.ResourceManager>();
         
-        private static readonly Func<string, global::System.Resources.ResourceManager, global::System.Resources.ResourceManager> dl = (key, existingVal) => existingVal;
+        private static readonly Func<string, global::System.Resources.ResourceManager, global::System.Resources.ResourceManager> keepExisting = (key, existingVal) => existingVal;
         
         internal KinectEntities_resource() {
 		}
@@ -26,7 +26,7 @@ namespace KinectDAL {
                 string asmName = asm.GetName().Name;
 			    Resources.AddOrUpdate(key,
                     new global::System.Resources.ResourceManager(asmName + "." + key + "_resource", asm),
-                    dl);
+                    keepExisting);
 			}
 			return Resources[key];
         }

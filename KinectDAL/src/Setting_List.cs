@@ -66,18 +66,18 @@ namespace KinectDAL
             Conection.ChangeTracker.DetectChanges();
             // Unchanged and Detached entries are filtered out, so only pending inserts, deletes
             // and updates get printed.
-            var test = Conection.ChangeTracker.Entries().Where(p => p.State == System.Data.Entity.EntityState.Added
+            var changed = Conection.ChangeTracker.Entries().Where(p => p.State == System.Data.Entity.EntityState.Added
                 || p.State == System.Data.Entity.EntityState.Deleted
                 || p.State == System.Data.Entity.EntityState.Modified);
 
-            foreach (var item in test)
+            foreach (var item in changed)
             {
                 // ToObject builds a new object from the values (the original ones of a deleted
                 // entry, which has no current ones), so the visitor never touches the tracked entity.
                 var obj = (item.State == System.Data.Entity.EntityState.Deleted ? item.OriginalValues : item.CurrentValues).ToObject();
-                var test2 = obj as Setting;
+                var setting = obj as Setting;
                 // Entries of other entity types fail the cast and are skipped.
-                if (test2 != null) Console.WriteLine(test2.Accept(visitor));
+                if (setting != null) Console.WriteLine(setting.Accept(visitor));
             }
 
         }
@@ -90,7 +90,7 @@ namespace KinectDAL
         }
 
 	private Setting_List(System.Data.Entity.Core.Objects.ObjectContext con)
-		:base((object)con)
+		:base(con)
 		{
     		InitFind();	    	
             BeforeSave += new EventHandler<EventArgs>(Setting_List_BeforeSave);
@@ -165,8 +165,7 @@ namespace KinectDAL
             foreach (Setting item in this)
             {
                 // The format string receives the row's key value, so each pass runs for its item.
-                string temp = string.Format(Command, item.IDSetting);
-                Conection.Database.ExecuteSqlCommand(temp);
+                Conection.Database.ExecuteSqlCommand(string.Format(Command, item.IDSetting));
             }
         }
 

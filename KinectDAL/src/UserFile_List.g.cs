@@ -11,7 +11,6 @@ using FastDatabaseQuery;
 using KinectDAL;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
-using KinectDAL;
 
 namespace KinectDAL
 {
@@ -96,14 +95,14 @@ namespace KinectDAL
 		{
 		    UserFile_Visitor visit = new UserFile_Visitor();
             Conection.ChangeTracker.DetectChanges();
-            var added = from p in Conection.ChangeTracker.Entries() where p.State == EntityState.Added || p.State == EntityState.Deleted || p.State == EntityState.Modified select p;
-            foreach (var dbEntityEntry in added)
+            var changed = from p in Conection.ChangeTracker.Entries() where p.State == EntityState.Added || p.State == EntityState.Deleted || p.State == EntityState.Modified select p;
+            foreach (var dbEntityEntry in changed)
             {
                 var obj = (dbEntityEntry.State == EntityState.Deleted ? dbEntityEntry.OriginalValues : dbEntityEntry.CurrentValues).ToObject();
-                UserFile d = obj as UserFile;
-                if (d != null)
+                UserFile file = obj as UserFile;
+                if (file != null)
                 {
-                    Console.WriteLine(d.Accept(visit));
+                    Console.WriteLine(file.Accept(visit));
                 }
             }
 		}

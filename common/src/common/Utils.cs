@@ -16,8 +16,7 @@ namespace common
         {
             // Uses the static type T, so a derived instance passed as its base type is checked
             // only for the base's properties.
-            Type tt = typeof(T);
-            var properties = tt.GetProperties();
+            var properties = typeof(T).GetProperties();
             List<ValidationResult> results = new List<ValidationResult>() ;
             foreach (var prop in properties)
             {
