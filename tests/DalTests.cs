@@ -62,7 +62,7 @@ namespace Tests
             var timeout = saved[2].IDSetting;
             Assert.True(port > 0 && timeout > port);
 
-            Assert.Equal("kinect host,kinect port,timeout", Names(Settings(f => f.LoadAll1())));
+            Assert.Equal("kinect host,kinect port,timeout", Names(Settings(f => f.LoadAll())));
             Assert.Equal("kinect port", Names(Settings(f => f.LoadFrom_IDSetting(port))));
             Assert.Equal("timeout", Names(Settings(f => f.LoadFrom_NameSetting("timeout"))));
             Assert.Equal("kinect host", Names(Settings(f => f.LoadFrom_ValueSetting("localhost"))));
@@ -106,29 +106,29 @@ namespace Tests
             var l = new Setting_List(Con);
             l.Delete_NameSetting("timeout");
             l.Delete_IDSetting(saved[1].IDSetting);
-            Assert.Equal("kinect port", Names(Settings(f => f.LoadAll1())));
+            Assert.Equal("kinect port", Names(Settings(f => f.LoadAll())));
 
             Assert.Equal(1, l.ExecuteSqlCommand("update " + Table(Tables_KinectEntities.Setting) + " set ValueSetting = {0} where NameSetting = {1}", "9090", "kinect port"));
             Assert.Equal("kinect port", Names(Settings(f => f.LoadFrom_ValueSetting("9090"))));
 
-            var all = Settings(f => f.LoadAll1());
+            var all = Settings(f => f.LoadAll());
             all.RemoveAt(0);
             all.Save();
-            Assert.Empty(Settings(f => f.LoadAll1()));
+            Assert.Empty(Settings(f => f.LoadAll()));
 
             SaveSettings();
             Settings(f => f.LoadFrom_NameSetting("timeout")).ExecuteCommandForAll_FormatPK("delete from " + Table(Tables_KinectEntities.Setting) + " where IDSetting = {0}");
-            Assert.Equal("kinect host,kinect port", Names(Settings(f => f.LoadAll1())));
+            Assert.Equal("kinect host,kinect port", Names(Settings(f => f.LoadAll())));
             l.FastDeleteAll();
-            Assert.Empty(Settings(f => f.LoadAll1()));
+            Assert.Empty(Settings(f => f.LoadAll()));
 
             SaveSettings();
             var files = new UserFile_List(Con);
             files.Add(UserFile.GetNew(0, "a.txt", "/a.txt", DateTime.Today, null, false));
             files.Save();
             HelperTables.FastDeleteAllTables(Con);
-            Assert.Empty(Settings(f => f.LoadAll1()));
-            Assert.Empty(Files(f => f.LoadAll1()));
+            Assert.Empty(Settings(f => f.LoadAll()));
+            Assert.Empty(Files(f => f.LoadAll()));
         }
 
         [Fact]
@@ -169,11 +169,11 @@ namespace Tests
             Assert.Empty(Files(f => f.LoadFindIDsColumn_IDFile(new long[0])));
 
             loaded.Delete_NameFile("a.txt");
-            Assert.Equal("b.txt,c.txt", Names(Files(f => f.LoadAll1())));
+            Assert.Equal("b.txt,c.txt", Names(Files(f => f.LoadAll())));
             Files(f => f.LoadFrom_SavedInCloud(false)).ExecuteCommandForAll_FormatPK("update " + Table(Tables_KinectEntities.UserFile) + " set NameFile = 'd.txt' where IDFile = {0}");
-            Assert.Equal("c.txt,d.txt", Names(Files(f => f.LoadAll1())));
+            Assert.Equal("c.txt,d.txt", Names(Files(f => f.LoadAll())));
             loaded.Delete_SavedInCloud(null);
-            Assert.Equal("d.txt", Names(Files(f => f.LoadAll1())));
+            Assert.Equal("d.txt", Names(Files(f => f.LoadAll())));
         }
 
         [Fact]
@@ -218,11 +218,11 @@ namespace Tests
             {
                 SaveSettings();
                 Initialize(eDatabaseStrategy.CreateIfNotExists);
-                Assert.Equal(3, Settings(f => f.LoadAll1()).Count);
+                Assert.Equal(3, Settings(f => f.LoadAll()).Count);
                 Initialize(eDatabaseStrategy.CreateAndMigratetoLastModel);
-                Assert.Equal(3, Settings(f => f.LoadAll1()).Count);
+                Assert.Equal(3, Settings(f => f.LoadAll()).Count);
                 Initialize(eDatabaseStrategy.CreateAndMigrateEveryTime);
-                Assert.Empty(Settings(f => f.LoadAll1()));
+                Assert.Empty(Settings(f => f.LoadAll()));
 
                 // A missing database, or one without the model's tables, is built again.
                 using (var ctx = new KinectEntities(Con)) ctx.Database.Delete();
@@ -230,7 +230,7 @@ namespace Tests
                 SaveSettings();
                 new Setting_List(Con).ExecuteSqlCommand("drop table " + Table(Tables_KinectEntities.Setting) + ", " + Table(Tables_KinectEntities.UserFile) + ", __MigrationHistory");
                 Initialize(eDatabaseStrategy.CreateIfNotExists);
-                Assert.Empty(Settings(f => f.LoadAll1()));
+                Assert.Empty(Settings(f => f.LoadAll()));
             }
             finally
             {

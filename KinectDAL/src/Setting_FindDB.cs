@@ -138,7 +138,7 @@ namespace KinectDAL
 			return LoadFindIDsColumn_ValueSettingQ(ColumnValues.ToArray());
 		}
 		public void LoadFindIDsColumn_ValueSetting(List<string> ColumnValues) { LoadFindIDsColumn_ValueSetting(ColumnValues.ToArray()); }
-		public void LoadAll1()
+		public void LoadAll()
 		{
 			LoadFromQueryable(ObjectSetWithInclude());
 		}
@@ -204,15 +204,15 @@ namespace KinectDAL
 		/// Field names are matched case-insensitively against the three columns, so "NameSetting"
 		/// and "namesetting" both work. A null, empty or unknown name throws ArgumentException.
 		/// </summary>
-		public static IOrderedQueryable<Setting> OrderByField(IQueryable<Setting> var, string Field1)
+		public static IOrderedQueryable<Setting> OrderByField(IQueryable<Setting> query, string Field1)
 		{
 			if (string.IsNullOrEmpty(Field1)) throw new ArgumentException("must order by a database field");
 			IOrderedQueryable<Setting> instructionF = null;
             switch (Field1.ToLower())
 			{
-                case "idsetting": instructionF = var.OrderBy(exp_IDSetting); break;
-                case "namesetting": instructionF = var.OrderBy(exp_NameSetting); break;
-                case "valuesetting": instructionF = var.OrderBy(exp_ValueSetting); break;
+                case "idsetting": instructionF = query.OrderBy(exp_IDSetting); break;
+                case "namesetting": instructionF = query.OrderBy(exp_NameSetting); break;
+                case "valuesetting": instructionF = query.OrderBy(exp_ValueSetting); break;
 				default: throw new ArgumentException("not found database field to order by : " + Field1);
 			}
 			return instructionF;

@@ -414,7 +414,7 @@ namespace KinectDAL
 
         #region call from UI
 
-        public void LoadAll1()
+        public void LoadAll()
         {
             LoadFromQueryable(ObjectSetWithInclude());
         }
@@ -514,7 +514,7 @@ namespace KinectDAL
         /// The field name is compared without regard to case, so "CreatedDate" and "createddate"
         /// both sort by creation date. The order is always ascending.
         /// </summary>
-        public static IOrderedQueryable<UserFile> OrderByField(IQueryable<UserFile> @var, string Field1)
+        public static IOrderedQueryable<UserFile> OrderByField(IQueryable<UserFile> query, string Field1)
         {
             // A null or empty name is rejected here instead of returning an unordered query.
             if (String.IsNullOrEmpty(Field1))
@@ -523,19 +523,19 @@ namespace KinectDAL
             switch (Field1.ToLower())
             {
                 case "idfile":
-                    orderedqry = @var.OrderBy(exp_IDFile);                    
+                    orderedqry = query.OrderBy(exp_IDFile);                    
                     break;
                 case "namefile":
-                    orderedqry = @var.OrderBy(exp_NameFile);                    
+                    orderedqry = query.OrderBy(exp_NameFile);                    
                     break;
                 case "pathfile":
-                    orderedqry = @var.OrderBy(exp_PathFile);                    
+                    orderedqry = query.OrderBy(exp_PathFile);                    
                     break;
                 case "createddate":
-                    orderedqry = @var.OrderBy(exp_CreatedDate);                    
+                    orderedqry = query.OrderBy(exp_CreatedDate);                    
                     break;
                 case "savedincloud":
-                    orderedqry = @var.OrderBy(exp_SavedInCloud);                    
+                    orderedqry = query.OrderBy(exp_SavedInCloud);                    
                     break;
                 // Any name that is not one of the five columns throws, so no query is returned
                 // unordered.

@@ -30,7 +30,7 @@ namespace Kinect_Repository
         public void Load()
         {
             settings = new Setting_List(Connection);
-            settings.LoadFromDB.LoadAll1();
+            settings.LoadFromDB.LoadAll();
             UserName = Find(nameof(UserName))?.ValueSetting;
             ApplicationGuid = Find(nameof(ApplicationGuid))?.ValueSetting;
             int seconds;
