@@ -27,7 +27,7 @@ namespace KinectAntitheft_LoginWPF
         /// <summary>
         /// Cancel closes the hosting window.
         /// </summary>
-        private void button1_Click(object sender, RoutedEventArgs e)
+        private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
             Window.GetWindow(this)?.Close();
         }
